@@ -1,0 +1,95 @@
+using UnityEngine;
+
+/// <summary>
+/// Pause button: dims itself each frame and opens the popup menu on Escape, a tap or a click on its
+/// texture.
+/// </summary>
+[System.Serializable]
+public class PopupMenuButton : MonoBehaviour
+{
+	public GameObject GUIPopupMenu;
+	
+	private GameObject  GUIGameControls;
+	
+	private LevelManager levelManagerScript;
+	
+	public virtual void  Start()
+	{
+		//Tomamos el script LevelManager.cs
+		levelManagerScript = GameObject.Find("LevelManager").GetComponent("LevelManager") as LevelManager;
+		//Tomamos el controll
+		GUIGameControls    = GameObject.Find("GUIElements/GameControls");
+	}
+	
+	public virtual void  Update()
+	{
+		//Cambiamos el color
+		float alpha = 0.2f;
+		Color c = this.guiTexture.color;
+		
+		c.a = alpha;
+		this.guiTexture.color = c;
+		
+		if ((Application.platform == RuntimePlatform.Android) || (Application.platform == RuntimePlatform.IPhonePlayer) || (Application.platform == RuntimePlatform.WP8Player))
+		{
+			if (Input.GetKeyDown(KeyCode.Escape))
+			{
+				float X = 0.35f;
+				Color Z = this.guiTexture.color;
+				
+				Z.a = X;
+				this.guiTexture.color = Z;
+				PopupMenu();
+			}
+			
+		// Any touch still resting on the button reopens the menu on every frame it is held, not
+		// only when it begins.
+		foreach(Touch Y in Input.touches)
+		{
+			if (this.guiTexture.HitTest(Y.position) || (Input.GetKeyDown(KeyCode.Escape)))
+			{
+				float B = 0.35f;
+				Color D = this.guiTexture.color;
+				
+				D.a = B;
+				this.guiTexture.color = D;
+				PopupMenu();
+			}
+			}
+		}
+		else
+		{
+			if (Input.GetKeyDown(KeyCode.Escape))
+			{
+			float P = 0.35f;
+			Color C = this.guiTexture.color;
+				
+			C.a = P;
+			this.guiTexture.color = C;
+			PopupMenu();
+			}
+			
+		if ((Input.GetMouseButton(0)) && (this.guiTexture.HitTest(Input.mousePosition)))
+		{
+			float Q = 0.35f;
+			Color R = this.guiTexture.color;
+			
+			R.a = Q;
+			this.guiTexture.color = R;
+			PopupMenu();
+			}
+		}
+	}
+	
+	public virtual void  PopupMenu()
+	{
+		// Stopping timeScale freezes physics and timed motion; the resume button in
+		// PopupMenuButtons sets it back to 1.
+		Time.timeScale = 0f;
+		AudioListener.pause = true;
+		// GUIGameControls is looked up in Start, so this throws if no "GUIElements/GameControls"
+		// object was active then.
+		GUIGameControls.SetActive(false);
+		GUIPopupMenu.SetActive(true);
+	}
+}
