@@ -120,7 +120,7 @@ namespace UnityEngine
 		public Collider collider;
 	}
 
-	public enum ConfigurableJointMotion { Locked, Limited, Free }
+	public enum ConfigurableJointMotion { Locked, Free }
 
 	public class ConfigurableJoint : Component
 	{

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum KeyCode { Escape }
-	public enum TouchPhase { Began, Moved, Stationary, Ended }
+	public enum TouchPhase { Began, Stationary }
 	public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer, WP8Player }
 
 	public struct Touch
