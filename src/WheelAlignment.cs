@@ -43,13 +43,14 @@ public class WheelAlignment : MonoBehaviour
 		
 		if (cfgJoint != null)
 		{
-			// Trailer hitched: axle motion locked; otherwise freed and the wheel braked at 1000.
+			// Trailer hitched: axle motion locked, brake off; otherwise freed and the wheel braked at 1000.
 			if(acoplado==true && engancheAcoplado.enganchado==true)
 			{
 				// rpm * 6 gives degrees per second, since one revolution a minute is 360/60
 				// degrees a second.
 				RotationValue += CorrespondingColliderRotation.rpm * 6 * Time.deltaTime;
 				cfgJoint.zMotion = ConfigurableJointMotion.Locked;
+				CorrespondingCollider.brakeTorque = 0;
 			}
 			else
 			{

@@ -228,6 +228,7 @@ public class JobTests
 		level.hitch.OnTriggerEnter(level.acoplado);
 		Host.Frame(0.5f);
 		Assert.Equal(ConfigurableJointMotion.Locked, wheel.cfgJoint.zMotion);
+		Assert.Equal(0f, wheel.CorrespondingCollider.brakeTorque);
 		Assert.Equal(270f, wheel.RotationValue, 3);
 	}
 
