@@ -14,7 +14,7 @@ public class ResizeGUI : MonoBehaviour
 	public virtual void Start()
 	{
 		// Zero scale leaves the image sized only by pixelInset, which the code below drives.
-		transform.localScale = new Vector4 (0,0,0,0);
+		transform.localScale = Vector3.zero;
 		imageWidth = (int)guiTexture.pixelInset.width;
 		imageHeight = (int)guiTexture.pixelInset.height;
 		imageX = (int)guiTexture.pixelInset.x;

@@ -43,7 +43,7 @@ public class RotableGui : MonoBehaviour
     public virtual void  Start()
 	{
         UpdateSettings();
-		transform.localScale = new Vector4 (0,0,0,0);
+		transform.localScale = Vector3.zero;
 	}
 	
     /// <summary>
