@@ -23,28 +23,28 @@ public class ResizeGUI : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		int  W = (Screen.width * imageWidth / 480);
+		int width = (Screen.width * imageWidth / 480);
 		
-		Rect R = guiTexture.pixelInset;
-		R.width = W;
-		guiTexture.pixelInset = R;
+		Rect widthInset = guiTexture.pixelInset;
+		widthInset.width = width;
+		guiTexture.pixelInset = widthInset;
 		
 		// Height follows the new width to keep the aspect ratio; a zero imageWidth divides by
 		// zero.
-		float T = (guiTexture.pixelInset.width * imageHeight / imageWidth);
-		Rect Q = guiTexture.pixelInset;
-		Q.height = T;
-		guiTexture.pixelInset = Q;
+		float height = (guiTexture.pixelInset.width * imageHeight / imageWidth);
+		Rect heightInset = guiTexture.pixelInset;
+		heightInset.height = height;
+		guiTexture.pixelInset = heightInset;
 		
 		// Example: x of 40 on an 800-wide screen becomes 800*40/480 = 66 after integer division.
-		int Y = (Screen.width * imageX / 480);
-		Rect A = guiTexture.pixelInset;
-		A.x = Y;
-		guiTexture.pixelInset = A;
+		int x = (Screen.width * imageX / 480);
+		Rect xInset = guiTexture.pixelInset;
+		xInset.x = x;
+		guiTexture.pixelInset = xInset;
 		
-		int X = (Screen.height * imageY / 320);
-		Rect P = guiTexture.pixelInset;
-		P.y = X;
-		guiTexture.pixelInset = P;
+		int y = (Screen.height * imageY / 320);
+		Rect yInset = guiTexture.pixelInset;
+		yInset.y = y;
+		guiTexture.pixelInset = yInset;
 	}
 }
