@@ -34,24 +34,22 @@ public class PopupMenuButton : MonoBehaviour
 		{
 			if (Input.GetKeyDown(KeyCode.Escape))
 			{
-				float X = 0.35f;
 				Color Z = this.guiTexture.color;
 				
-				Z.a = X;
+				Z.a = 0.35f;
 				this.guiTexture.color = Z;
 				PopupMenu();
 			}
 			
 		// Any touch still resting on the button reopens the menu on every frame it is held, not
 		// only when it begins.
-		foreach(Touch Y in Input.touches)
+		foreach(Touch touch in Input.touches)
 		{
-			if (this.guiTexture.HitTest(Y.position) || (Input.GetKeyDown(KeyCode.Escape)))
+			if (this.guiTexture.HitTest(touch.position) || (Input.GetKeyDown(KeyCode.Escape)))
 			{
-				float B = 0.35f;
 				Color D = this.guiTexture.color;
 				
-				D.a = B;
+				D.a = 0.35f;
 				this.guiTexture.color = D;
 				PopupMenu();
 			}
@@ -61,20 +59,18 @@ public class PopupMenuButton : MonoBehaviour
 		{
 			if (Input.GetKeyDown(KeyCode.Escape))
 			{
-			float P = 0.35f;
 			Color C = this.guiTexture.color;
 				
-			C.a = P;
+			C.a = 0.35f;
 			this.guiTexture.color = C;
 			PopupMenu();
 			}
 			
 		if ((Input.GetMouseButton(0)) && (this.guiTexture.HitTest(Input.mousePosition)))
 		{
-			float Q = 0.35f;
 			Color R = this.guiTexture.color;
 			
-			R.a = Q;
+			R.a = 0.35f;
 			this.guiTexture.color = R;
 			PopupMenu();
 			}

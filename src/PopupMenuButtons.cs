@@ -36,10 +36,10 @@ public class PopupMenuButtons : MonoBehaviour
 	 
 	if ((Application.platform == RuntimePlatform.Android) || (Application.platform == RuntimePlatform.IPhonePlayer) || (Application.platform == RuntimePlatform.WP8Player))
 	{
-	foreach(Touch Y in Input.touches)
+	foreach(Touch touch in Input.touches)
 	{
 	// Only the Began phase counts, so a held finger fires once per touch.
-	if (this.guiTexture.HitTest(Y.position) && (Y.phase == TouchPhase.Began))
+	if (this.guiTexture.HitTest(touch.position) && (touch.phase == TouchPhase.Began))
 	{
 	if (buttonType == Button.menu)
 	{

@@ -56,19 +56,19 @@ public class SteeringWheel : MonoBehaviour
 		else
 		{
 		// With several touches inside the area, the last one listed sets the angle.
-		foreach (Touch Y in Input.touches)
+		foreach (Touch touch in Input.touches)
 		{
 			// Touch uses size.x for both axes; they are equal because UpdateSettings makes the
 			// wheel square.
-			if(Y.position.x>0 && Y.position.x<rotableGUIScript.size.x*1.3f && Y.position.y>0 && Y.position.y<rotableGUIScript.size.x*1.3f)
+			if(touch.position.x>0 && touch.position.x<rotableGUIScript.size.x*1.3f && touch.position.y>0 && touch.position.y<rotableGUIScript.size.x*1.3f)
 			{
-				if(Y.position.x<pivotPoint.x)
+				if(touch.position.x<pivotPoint.x)
 				{
-				angle = -Vector2.Angle(new Vector2(0, 1), Y.position - pivotPoint);
+				angle = -Vector2.Angle(new Vector2(0, 1), touch.position - pivotPoint);
 				}
 				else
 				{
-				angle = Vector2.Angle(new Vector2(0, 1), Y.position - pivotPoint);
+				angle = Vector2.Angle(new Vector2(0, 1), touch.position - pivotPoint);
 				}
 			}
 		}
