@@ -91,22 +91,21 @@ public class RotableGui : MonoBehaviour
     public virtual void  OnGUI()
     {
 		// Previous frame's angle, kept to detect a jump past the lock.
-		float AnguloAparca;
-		AnguloAparca = angle;
+		float anguloAnterior = angle;
 		angle = -steeringWheelScript.angle;
 	
 		trabado = null;
 		
 		// A jump of more than 180 degrees in one frame counts as passing the lock; the old angle
 		// is kept and the side recorded.
-		if(AnguloAparca - angle>180) {
+		if(anguloAnterior - angle>180) {
 			trabado = "derecha";
-			angle = AnguloAparca;
+			angle = anguloAnterior;
 		}
 	
-		if(angle - AnguloAparca>180) {
+		if(angle - anguloAnterior>180) {
 			trabado = "izquierda";
-			angle = AnguloAparca;
+			angle = anguloAnterior;
 		}
 		
        // In the editor the layout follows every window resize; in builds only Start sets it.
